@@ -38,7 +38,7 @@ public class FlurryAnalyticsTest : MonoBehaviour
 			parameters.Add("key0", "val0");
 			parameters.Add("key1", "val1");
 			parameters.Add("key2", "val2");
-			FlurryAnalytics.Instance().LogTimedEvent("TEST_EVENT_TIMED_" + Application.platform.ToString(), parameters);
+			FlurryAnalytics.Instance().LogTimedEvent("TEST_EVENT_TIMED_WITH_PARAMS_" + Application.platform.ToString(), parameters);
 		}
 		if (GUI.Button(new Rect(20 + _buttonWidth, 200, _buttonWidth, _buttonHeight), "End Timed Event"))
 		{

@@ -1,0 +1,142 @@
+// The example host: it plays the engine's part on the stand-ins in stubs/, building the scenes and
+// feeding them a player's input, one command a line on standard input.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static int Main (string[] args)
+	{
+		int scene = 0;
+		Host.Reset ();
+		PlayerPrefs.file = "prefs.txt";
+		for (int i = 0; i + 1 < args.Length; i += 2) {
+			string value = args [i + 1];
+			switch (args [i]) {
+			case "--scene":
+				scene = int.Parse (value);
+				break;
+			case "--platform":
+				Application.platform = (RuntimePlatform)Enum.Parse (typeof(RuntimePlatform), value);
+				break;
+			case "--screen":
+				string[] wh = value.Split ('x');
+				Screen.width = int.Parse (wh [0]);
+				Screen.height = int.Parse (wh [1]);
+				break;
+			case "--prefs":
+				PlayerPrefs.file = value;
+				break;
+			default:
+				Console.Error.WriteLine ("unknown option " + args [i]);
+				return 2;
+			}
+		}
+		Start (scene);
+		string line;
+		while (!Host.quit && (line = Console.ReadLine ()) != null) {
+			if (line.Trim ().Length == 0 || line.StartsWith ("#"))
+				continue;
+			Console.WriteLine ("> " + line);
+			Do (line);
+		}
+		if (!Host.quit)
+			Application.Quit ();
+		return 0;
+	}
+
+	public static void Start (int scene)
+	{
+		Scenes.Register ();
+		Host.Load (scene);
+		Host.Frame ();
+	}
+
+	static T Find<T> (string tag) where T : Component
+	{
+		GameObject go = GameObject.FindWithTag (tag);
+		return go == null ? null : go.GetComponent<T> ();
+	}
+
+	// The scene's buttons, each calling what its button calls.
+	static readonly Dictionary<string, Action<gameManager>> buttons = new Dictionary<string, Action<gameManager>> {
+		{ "play", gm => gm.playBtnClicked () },
+		{ "go", gm => gm.howToPlayBtnClicked () },
+		{ "hit", gm => Find<batScript> ("Player").hitBtnClicked () },
+		{ "block", gm => Find<batScript> ("Player").plateBtnClicked () },
+		{ "pause", gm => gm.PauseBtnClicked (true) },
+		{ "resume", gm => gm.PauseBtnClicked (false) },
+		{ "sound on", gm => gm.soundBtnClicked (true) },
+		{ "sound off", gm => gm.soundBtnClicked (false) },
+		{ "share", gm => gm.takeScreenShot () },
+		{ "restart", gm => gm.RestartLvl () },
+		{ "achievements", gm => gm.achiveMentBtn () },
+		{ "leaderboard", gm => gm.leaderBoardBtn () },
+	};
+
+	// Runs one command; every command but wait, look and quit is followed by one frame.
+	public static void Do (string line)
+	{
+		string[] words = line.Trim ().Split (' ');
+		gameManager gm = Camera.main == null ? null : Camera.main.GetComponent<gameManager> ();
+		switch (words [0]) {
+		case "wait":
+			Host.Run (float.Parse (words [1], CultureInfo.InvariantCulture));
+			return;
+		case "look":
+			Look ();
+			return;
+		case "quit":
+			Application.Quit ();
+			return;
+		case "background":
+		case "foreground":
+			Host.ApplicationPause (words [0] == "background");
+			break;
+		case "escape":
+			Host.Press (KeyCode.Escape);
+			break;
+		case "click":
+			Host.Click (float.Parse (words [1], CultureInfo.InvariantCulture), float.Parse (words [2], CultureInfo.InvariantCulture));
+			break;
+		default:
+			string name = line.Trim ();
+			if (name == "play" && Application.loadedLevel == 0)
+				Host.Objects.Select (g => g.GetComponent<startingScript> ()).First (s => s).playBtnClicked ();
+			else if (gm != null && buttons.ContainsKey (name))
+				buttons [name] (gm);
+			else {
+				Console.WriteLine ("no such button here: " + name);
+				return;
+			}
+			break;
+		}
+		int level = Application.loadedLevel;
+		Host.Frame ();
+		// A level loads at the end of a frame; its scripts start on the next.
+		if (Application.loadedLevel != level)
+			Host.Frame ();
+	}
+
+	// What the screen would show: open panels, visible texts, balls and targets in play.
+	public static void Look ()
+	{
+		List<GameObject> shown = Host.Objects.ToList ();
+		Console.WriteLine ("panels: " + string.Join (", ", shown.Where (g => g.transform.parent != null && g.transform.parent.name == "Canvas").Select (g => g.name)));
+		foreach (GameObject g in shown) {
+			Text text = g.GetComponent<Text> ();
+			if (text && text.enabled && text.color.a > 0 && text.text.Length > 0)
+				Console.WriteLine ("  " + g.name + ": " + text.text);
+			TextMesh mesh = g.GetComponent<TextMesh> ();
+			if (mesh)
+				Console.WriteLine ("  " + g.name + ": " + mesh.text);
+		}
+		foreach (GameObject g in shown.Where (g => g.tag == "ball" || g.tag == "bubble"))
+			Console.WriteLine ("  " + g.tag + " " + g.name + " at " + (Vector2)g.transform.position);
+		Console.WriteLine ("  time scale " + Time.timeScale);
+	}
+}

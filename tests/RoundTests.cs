@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Jobs 2 to 9 and 15: a round of play, from the start menu to game over and restart.
+public class RoundTests
+{
+	[Fact]
+	public void StartMenuAndHowToPlayLeadIntoPlay ()
+	{
+		Play.Start ();
+		gameManager gm = Play.Gm;
+		Assert.Equal (0f, gm.scoreText.color.a);
+		Play.Do ("play");
+		Assert.False (gm.startingUI.activeSelf);
+		Assert.True (gm.howToPlayUI.activeSelf);
+		Play.Do ("go");
+		Assert.False (gm.howToPlayUI.activeSelf);
+		Assert.Equal (1f, gm.scoreText.color.a);
+		Assert.Contains ("[ads] banner hidden", Play.Printed);
+		Play.Do ("wait 0.6");
+		Assert.Equal (-4.5, gm.player.position.y, 3);
+		Assert.Equal (-7.5, gm.grnd.position.y, 3);
+		Assert.Null (Play.Ball);
+		Play.Do ("wait 1");
+		Assert.NotNull (Play.Ball);
+	}
+
+	[Fact]
+	public void ThrowerPoolsTwoOfEachAndThrowsOneUnlockedBallAtATime ()
+	{
+		Play.Start (1, RuntimePlatform.Android, "unlockedBall", 1);
+		newThrowerScript ts = Play.Thrower;
+		Assert.Equal (36, Enumerable.Range (0, ts.transform.childCount).Count (i => ts.transform.GetChild (i).CompareTag ("ball")));
+		Play.Do ("play", "go");
+		HashSet<string> thrown = new HashSet<string> ();
+		string shown = ts.nxtBallImg.sprite.name;
+		GameObject last = null;
+		for (int frame = 0; frame < 60 * 30; frame++) {
+			Play.Do ("hit");
+			GameObject[] inPlay = GameObject.FindGameObjectsWithTag ("ball");
+			Assert.True (inPlay.Length <= 1);
+			if (inPlay.Length == 1 && inPlay [0] != last) {
+				last = inPlay [0];
+				Assert.Equal (shown, last.name);
+				thrown.Add (last.name);
+			}
+			shown = ts.nxtBallImg.sprite.name;
+		}
+		Assert.False (Play.Gm.showGameOver);
+		Assert.Equal (new[] { "blinkBall", "normal" }, thrown.OrderBy (n => n));
+	}
+
+	// Samples a thrown ball every frame until it leaves play: velocity, visibility and angle.
+	static List<Vector3> Flight (typeOfBall kind, List<bool> shown)
+	{
+		GameObject ball = Play.Throw (kind);
+		List<Vector3> samples = new List<Vector3> ();
+		for (int i = 0; i < 600 && ball.activeSelf; i++) {
+			Vector2 v = ball.GetComponent<Rigidbody2D> ().velocity;
+			samples.Add (new Vector3 (v.x, v.y, ball.transform.localEulerAngles.z));
+			shown.Add (ball.GetComponent<SpriteRenderer> ().enabled);
+			Host.Frame ();
+		}
+		return samples;
+	}
+
+	static int Changes (IEnumerable<float> values)
+	{
+		float[] a = values.Select (v => (float)Math.Round (v, 2)).ToArray ();
+		return Enumerable.Range (1, a.Length - 1).Count (i => a [i] != a [i - 1]);
+	}
+
+	[Fact]
+	public void EachBallFliesItsOwnWay ()
+	{
+		foreach (typeOfBall kind in Enum.GetValues (typeof(typeOfBall))) {
+			List<bool> shown = new List<bool> ();
+			List<Vector3> f = Flight (kind, shown);
+			List<float> vx = f.Select (s => s.x).ToList (), vy = f.Select (s => s.y).ToList ();
+			Assert.True (Play.Gm.showGameOver, kind + " reaches the stump");
+			switch (kind) {
+			case typeOfBall.blinkBall:
+				Assert.True (Changes (shown.Select (s => s ? 1f : 0f)) >= 4, "blinks");
+				break;
+			case typeOfBall.supriseBlinkBall:
+				Assert.Equal (2, Changes (shown.Select (s => s ? 1f : 0f)));
+				break;
+			case typeOfBall.custGravityBall:
+			case typeOfBall.fastBall:
+				Assert.Equal (kind == typeOfBall.fastBall ? -35f : -12f, vx [5]);
+				break;
+			case typeOfBall.normalTwistBall:
+				Assert.Contains (0f, vx);
+				Assert.Contains (-20f, vx.Select (x => (float)Math.Round (x, 2)));
+				break;
+			case typeOfBall.WTFBall:
+			case typeOfBall.wtfBallTwoStop:
+				Assert.Equal (kind == typeOfBall.WTFBall ? 1 : 2, Enumerable.Range (1, vx.Count - 1).Count (i => vx [i - 1] < 0 && vx [i] > 0));
+				break;
+			case typeOfBall.slowFast:
+			case typeOfBall.fastAndFuriousBall:
+				float[] speeds = { -3.75f, -25f };
+				if (kind == typeOfBall.fastAndFuriousBall)
+					Array.Reverse (speeds);
+				Assert.Equal (speeds, vx.Select (x => (float)Math.Round (x, 2)).Where (x => x < -1).Distinct ());
+				break;
+			case typeOfBall.sineWaveBall:
+				Assert.True (Changes (vy.Select (y => (float)Math.Sign (y))) >= 2, "zigzags");
+				break;
+			case typeOfBall.gugaliBall:
+			case typeOfBall.bulletBall:
+			case typeOfBall.straightBall:
+			case typeOfBall.newRotationalBall:
+				float speed = kind == typeOfBall.gugaliBall ? -35f : kind == typeOfBall.bulletBall ? -40f : kind == typeOfBall.straightBall ? -25f : -22.5f;
+				Assert.All (vx.Skip (1), x => Assert.Equal (speed, x, 2));
+				Assert.Equal (kind == typeOfBall.gugaliBall, vy.Last () < -3);
+				Assert.Equal (kind == typeOfBall.newRotationalBall, Changes (f.Select (s => s.z)) > 10);
+				break;
+			case typeOfBall.slowFastSlowFast:
+				Assert.True (Changes (vx.Select (x => x < -10 ? 1f : 0f)) >= 3, "speeds up and slows down");
+				break;
+			}
+		}
+	}
+
+	[Fact]
+	public void MagicalBallStopsEvenlyThenFiveBeforeTheBat ()
+	{
+		HashSet<int> counts = new HashSet<int> ();
+		for (int seed = 0; seed < 4; seed++) {
+			GameObject ball = Play.Throw (typeOfBall.magicalBall);
+			GameObject.FindWithTag ("stump").SetActive (false);
+			UnityEngine.Random.seed = seed;
+			ball.SetActive (false);
+			ball.SetActive (true);
+			float start = ball.transform.position.x, bat = GameObject.FindWithTag ("bat").transform.position.x;
+			List<float> stops = new List<float> ();
+			for (int i = 0; i < 400; i++) {
+				bool moving = ball.GetComponent<Rigidbody2D> ().velocity.x < 0;
+				Host.Frame ();
+				if (moving && ball.GetComponent<Rigidbody2D> ().velocity.x >= 0)
+					stops.Add (ball.transform.position.x);
+			}
+			counts.Add (stops.Count - 1);
+			for (int k = 0; k < stops.Count; k++) {
+				float at = k == stops.Count - 1 ? bat - 5 : start - (start - bat) / stops.Count * (k + 1);
+				Assert.InRange (stops [k] - at, -0.6f, 0.6f);
+			}
+		}
+		Assert.Equal (new[] { 1, 2 }, counts.OrderBy (c => c));
+	}
+}
