@@ -25,15 +25,18 @@ public class AdmobAd
 		return instance;
 	}
 
+	// The network answers on the next frame.
 	public void LoadInterstitialAd (bool isTesting)
 	{
 		Console.WriteLine ("[ads] interstitial asked for");
-		if (noFill) {
-			AdmobAdAgent.FailedToReceiveAdInterstitial ("no fill");
-			return;
-		}
-		interstitialReady = true;
-		AdmobAdAgent.ReceiveAdInterstitial ();
+		Host.later.Add (() => {
+			if (noFill) {
+				AdmobAdAgent.FailedToReceiveAdInterstitial ("no fill");
+				return;
+			}
+			interstitialReady = true;
+			AdmobAdAgent.ReceiveAdInterstitial ();
+		});
 	}
 
 	// The blank interstitial is shown and closed at once.

@@ -14,13 +14,18 @@ static class Play
 	// A fresh engine; career stats given as key, value pairs are in the prefs before the start.
 	public static void Start (int scene = 1, RuntimePlatform platform = RuntimePlatform.Android, params object[] prefs)
 	{
+		Reset (platform, prefs);
+		Program.Start (scene);
+	}
+
+	public static void Reset (RuntimePlatform platform = RuntimePlatform.Android, params object[] prefs)
+	{
 		Host.Reset ();
 		Application.platform = platform;
 		for (int i = 0; i < prefs.Length; i += 2)
 			PlayerPrefs.SetInt ((string)prefs [i], (int)prefs [i + 1]);
 		output = new StringWriter ();
 		Console.SetOut (output);
-		Program.Start (scene);
 	}
 
 	public static int Count (string printed)

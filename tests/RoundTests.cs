@@ -153,4 +153,189 @@ public class RoundTests
 		}
 		Assert.Equal (new[] { 1, 2 }, counts.OrderBy (c => c));
 	}
+
+	[Fact]
+	public void BatSwingsOnceAndSendsTheBallBackRightAndUp ()
+	{
+		Play.Start ();
+		Play.Do ("play", "go", "wait 2.0", "hit", "block");
+		batScript bat = GameObject.FindWithTag ("Player").GetComponent<batScript> ();
+		Assert.Equal (2.5f, bat.batSpeed);
+		Play.Do ("wait 0.3");
+		Vector2 v = Play.Ball.GetComponent<Rigidbody2D> ().velocity;
+		Assert.True (Play.Ball.GetComponent<newBallScript> ().didHitBat);
+		Assert.True (v.x > 20 && v.y > 0);
+		Play.Do ("wait 0.2", "block");
+		Assert.Equal (0.8f, bat.batSpeed);
+	}
+
+	[Fact]
+	public void BattedBallIntoATargetScoresAndShowsItsEffects ()
+	{
+		Play.Start ();
+		Play.Do ("play", "go", "wait 2.0", "hit");
+		while (Play.Gm.score == 0)
+			Host.Frame ();
+		Assert.Equal (1, Play.Gm.score);
+		Assert.Equal (1, impScript.instance.totalScore);
+		Assert.Contains ("[audio] crystal", Play.Printed);
+		GameObject planet = GameObject.FindWithTag ("planetDestoryG");
+		Assert.True (planet.GetComponent<SpriteRenderer> ().enabled);
+		Assert.True (planet.GetComponent<Animator> ().GetBool ("crystal"));
+		Play.Do ("wait 0.5");
+		SpriteRenderer img = GameObject.FindWithTag ("scoreG").GetComponent<SpriteRenderer> ();
+		Assert.False (planet.GetComponent<SpriteRenderer> ().enabled);
+		Assert.True (img.enabled);
+		Assert.Equal ("score1", img.sprite.name);
+		Play.Do ("wait 0.5");
+		Assert.False (img.enabled);
+	}
+
+	[Fact]
+	public void TargetsRiseSwayAndVanishAfterFifteenSeconds ()
+	{
+		Play.Start ();
+		Play.Do ("play", "go");
+		while (GameObject.FindWithTag ("bubble") == null)
+			Play.Do ("hit");
+		GameObject target = GameObject.FindWithTag ("bubble");
+		List<float> vx = new List<float> ();
+		float y = target.transform.position.y;
+		for (int i = 0; i < 120; i++) {
+			Play.Do ("hit");
+			vx.Add (Math.Sign (target.GetComponent<Rigidbody2D> ().velocity.x));
+		}
+		Assert.True (target.transform.position.y > y + 3);
+		Assert.True (Changes (vx) >= 1, "sways");
+		Play.Do ("wait 13");
+		Assert.False (target);
+	}
+
+	[Fact]
+	public void EachTargetLevelHasItsScoreImage ()
+	{
+		Play.Start ();
+		dirtAnimScript planet = GameObject.FindWithTag ("planetDestoryG").GetComponent<dirtAnimScript> ();
+		string[] names = { "crystal", "earth", "fruit", "rock", "rubber", "volcano" };
+		for (int level = 1; level <= 6; level++) {
+			planet.startPlanetAnim (new Vector3 (level, 0, 0), names [level - 1], level);
+			Play.Do ("wait 0.55");
+			GameObject img = GameObject.FindWithTag ("scoreG");
+			Assert.Equal ("score" + level, img.GetComponent<SpriteRenderer> ().sprite.name);
+			Assert.Equal (level, img.transform.position.x, 3);
+		}
+	}
+
+	[Fact]
+	public void FiftyPointClipPlaysAtEachStepAndAgainAfterRestart ()
+	{
+		Play.Start ();
+		Play.Do ("play", "go");
+		gameManager gm = Play.Gm;
+		int[] scores = { 49, 50, 99, 100, 120 };
+		int[] clips = { 0, 1, 1, 2, 2 };
+		for (int i = 0; i < scores.Length; i++) {
+			gm.score = scores [i];
+			Assert.Equal (clips [i], Play.Count ("[audio] fifty"));
+		}
+		gm.showGameOver = true;
+		Play.Do ("restart");
+		gm.score = 50;
+		Assert.Equal (3, Play.Count ("[audio] fifty"));
+	}
+
+	[Fact]
+	public void CareerTotalUnlocksTheNextBallAtItsThreshold ()
+	{
+		Play.Start (1, RuntimePlatform.Android, "totalScore", 24);
+		Assert.Equal (0, impScript.instance.unlockedBalls);
+		Play.Do ("play", "go", "wait 2.0", "hit");
+		while (Play.Gm.score == 0)
+			Host.Frame ();
+		Assert.Equal (25, impScript.instance.totalScore);
+		Assert.Equal (1, impScript.instance.unlockedBalls);
+		Assert.Contains ("which ball Unlocked Blinker", Play.Printed);
+		Assert.Contains ("[analytics] Ball Unlocked Blinker", Play.Printed);
+		HashSet<string> next = new HashSet<string> ();
+		for (int i = 0; i < 20; i++) {
+			Play.Thrower.creatingNewBall ();
+			next.Add (Play.Thrower.nxtBallImg.sprite.name);
+		}
+		Assert.Equal (new[] { "blinkBall", "normal" }, next.OrderBy (n => n));
+	}
+
+	[Fact]
+	public void BallInTheStumpEndsTheRun ()
+	{
+		Play.Start (1, RuntimePlatform.Android, "totalScore", 7, "highScore", 3);
+		Play.Do ("play", "go", "wait 2.0", "hit");
+		while (Play.Gm.score == 0)
+			Host.Frame ();
+		Play.Do ("wait 3");
+		gameManager gm = Play.Gm;
+		Assert.True (gm.gameOver.activeSelf);
+		Assert.False (gm.duringGamePlay.activeSelf);
+		Assert.Contains ("[audio] stumped", Play.Printed);
+		Assert.Contains ("[analytics] HighScore {Score=UserScore_1}", Play.Printed);
+		lastSceneScript last = gm.gameOver.GetComponent<lastSceneScript> ();
+		Assert.Equal (new[] { "1", "3", "8" }, new[] { last.scoreTxt.text, last.highScoreTxt.text, last.totalScoreTxt.text });
+		Assert.StartsWith ("Blinker will be unlocked once your career score crosses 25", last.nxtBallTxt.text);
+		Assert.Contains ("[Google Play Games] score 3 to best_score", Play.Printed);
+		Assert.Contains ("[Google Play Games] score 8 to total_score", Play.Printed);
+		Assert.True (GameObject.FindWithTag ("Player").GetComponent<Animator> ().GetBool ("boldAnim"));
+		Assert.Empty (GameObject.FindGameObjectsWithTag ("ball"));
+		Assert.Empty (GameObject.FindGameObjectsWithTag ("bubble"));
+		Play.Do ("wait 3");
+		Assert.Empty (GameObject.FindGameObjectsWithTag ("ball"));
+	}
+
+	[Fact]
+	public void SadUnderOneHundredHappyFromOneHundred ()
+	{
+		foreach (int score in new[] { 99, 100 }) {
+			Play.Start ();
+			Play.Do ("play", "go");
+			Play.Gm.score = score;
+			Play.Gm.showGameOver = true;
+			Animator anim = GameObject.FindWithTag ("Player").GetComponent<Animator> ();
+			Assert.Equal (score < 100, anim.GetBool ("boldAnim"));
+			Assert.Equal (score >= 100, anim.GetBool ("highScoreAnim"));
+		}
+	}
+
+	[Fact]
+	public void RestartBeginsANewRunFromZero ()
+	{
+		Play.Start ();
+		Play.Do ("play", "go", "wait 3.5");
+		Assert.True (Play.Gm.showGameOver);
+		Play.Do ("restart");
+		Assert.False (Play.Gm.gameOver.activeSelf);
+		Assert.True (Play.Gm.duringGamePlay.activeSelf);
+		Assert.Equal (0, Play.Gm.score);
+		Assert.False (GameObject.FindWithTag ("stump").GetComponent<Animator> ().GetBool ("animation"));
+		Play.Do ("wait 1.5");
+		Assert.NotNull (Play.Ball);
+		Assert.NotNull (GameObject.FindWithTag ("bubble"));
+	}
+
+	[Fact]
+	public void CareerStatsLastAcrossRunsAndSceneLoads ()
+	{
+		string file = System.IO.Path.GetTempFileName ();
+		Play.Start ();
+		PlayerPrefs.file = file;
+		Play.Do ("play", "go", "wait 2.0", "hit", "wait 3");
+		Assert.Equal (1, impScript.instance.highScore);
+		Play.Start ();
+		PlayerPrefs.file = file;
+		Assert.Equal (new[] { 1, 1, 0, 25 }, new[] { impScript.instance.highScore, impScript.instance.totalScore, impScript.instance.unlockedBalls, impScript.instance.nextBallUnlockAfter });
+		impScript first = impScript.instance;
+		Host.Load (1);
+		Host.Frame ();
+		Assert.Same (first, impScript.instance);
+		Assert.Single (Host.Objects, g => g.GetComponent<impScript> ());
+		Assert.Equal ("Blinker will be unlocked once your career score crosses 25 Runs", Play.Find ("NextBallHint").GetComponent<UnityEngine.UI.Text> ().text);
+		System.IO.File.Delete (file);
+	}
 }
