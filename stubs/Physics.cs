@@ -120,7 +120,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
 		public float distance;
 
 		public static implicit operator bool (RaycastHit2D hit)
@@ -150,7 +149,7 @@ namespace UnityEngine
 					continue;
 				float f = c.Cast (origin, dir, distance);
 				if (f >= 0 && (best.collider == null || f * distance < best.distance))
-					best = new RaycastHit2D { collider = c, distance = f * distance, point = origin + dir * (f * distance) };
+					best = new RaycastHit2D { collider = c, distance = f * distance };
 			}
 			return best;
 		}

@@ -162,7 +162,6 @@ namespace UnityEngine
 	{
 		public int width, height;
 		public TextureFormat format;
-		Color[] pixels;
 
 		public Texture2D (int width, int height, TextureFormat format, bool mipmap)
 		{
@@ -174,7 +173,6 @@ namespace UnityEngine
 		// Nothing is rendered here, so the screen reads back blank.
 		public void ReadPixels (Rect source, int destX, int destY)
 		{
-			pixels = new Color[width * height];
 		}
 
 		public void Apply ()
