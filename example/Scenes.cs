@@ -154,7 +154,7 @@ public static class Scenes
 		Sprite (near);
 		near.AddComponent<bgScript> ().twoImg = false;
 		far.AddComponent<bgScript> ();
-		GameObject villain = Obj ("Villain", 11, 0);
+		GameObject villain = Obj ("Villain", 11, -1.2f);
 		Box (villain, 2, 2, true);
 		Sprite (villain);
 		Add<villianScript> (villain);

@@ -76,14 +76,15 @@ public class SceneryTests
 	}
 
 	[Fact]
-	public void VillainStopsABallDead ()
+	public void VillainStopsABattedBallDead ()
 	{
-		GameObject ball = Play.Throw (typeOfBall.normal);
-		ball.transform.position = new Vector3 (9.8f, 0, 0);
-		ball.GetComponent<Rigidbody2D> ().velocity = new Vector2 (20, 5);
-		Play.Do ("wait 0.05");
-		Assert.Equal (0, ball.GetComponent<Rigidbody2D> ().velocity.x);
-		Assert.True (ball.GetComponent<Rigidbody2D> ().velocity.y <= 0);
+		Play.Start ();
+		GameObject.FindWithTag ("bubbleMaker").transform.position = new Vector3 (100, -8, 0);
+		Play.Do ("play", "go", "wait 2.0", "hit");
+		Rigidbody2D ball = Play.Ball.GetComponent<Rigidbody2D> ();
+		while (ball.transform.position.x < 10)
+			Host.Frame ();
+		Assert.Equal (Vector2.zero.ToString (), ball.velocity.ToString ());
 	}
 
 	[Fact]
