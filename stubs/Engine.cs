@@ -202,7 +202,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
+		internal Transform root { get { return _parent == null ? this : _parent.root; } }
 
 		public int childCount { get { return children.Count; } }
 

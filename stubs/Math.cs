@@ -20,9 +20,9 @@ namespace UnityEngine
 
 		public static Vector2 right { get { return new Vector2 (1, 0); } }
 
-		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
+		internal float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
 
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-6f ? this / m : zero; } }
+		internal Vector2 normalized { get { float m = magnitude; return m > 1e-6f ? this / m : zero; } }
 
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 
@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
 
-		public static float Dot (Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
+		internal static float Dot (Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
 
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 
@@ -62,7 +62,7 @@ namespace UnityEngine
 
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 
-		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
+		internal float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 
@@ -116,7 +116,7 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public static Color white { get { return new Color (1, 1, 1, 1); } }
+		internal static Color white { get { return new Color (1, 1, 1, 1); } }
 	}
 
 	public struct Rect
@@ -131,7 +131,7 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public bool Contains (Vector2 point)
+		internal bool Contains (Vector2 point)
 		{
 			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 		}

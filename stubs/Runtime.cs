@@ -161,13 +161,11 @@ namespace UnityEngine
 	public class Texture2D : Object
 	{
 		public int width, height;
-		public TextureFormat format;
 
 		public Texture2D (int width, int height, TextureFormat format, bool mipmap)
 		{
 			this.width = width;
 			this.height = height;
-			this.format = format;
 		}
 
 		// Nothing is rendered here, so the screen reads back blank.
