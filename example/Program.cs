@@ -62,21 +62,30 @@ public static class Program
 		return go == null ? null : go.GetComponent<T> ();
 	}
 
-	// The scene's buttons, each calling what its button calls.
-	static readonly Dictionary<string, Action<gameManager>> buttons = new Dictionary<string, Action<gameManager>> {
-		{ "play", gm => gm.playBtnClicked () },
-		{ "go", gm => gm.howToPlayBtnClicked () },
-		{ "hit", gm => Find<batScript> ("Player").hitBtnClicked () },
-		{ "block", gm => Find<batScript> ("Player").plateBtnClicked () },
-		{ "pause", gm => gm.PauseBtnClicked (true) },
-		{ "resume", gm => gm.PauseBtnClicked (false) },
-		{ "sound on", gm => gm.soundBtnClicked (true) },
-		{ "sound off", gm => gm.soundBtnClicked (false) },
-		{ "share", gm => gm.takeScreenShot () },
-		{ "restart", gm => gm.RestartLvl () },
-		{ "achievements", gm => gm.achiveMentBtn () },
-		{ "leaderboard", gm => gm.leaderBoardBtn () },
+	// The scene's buttons: the objects that stand for each command's button (sound off presses the
+	// sound-on button of the pair on screen), and what a press calls.
+	static readonly Dictionary<string, (string shown, Action<gameManager> press)> buttons = new Dictionary<string, (string, Action<gameManager>)> {
+		{ "play", ("PlayButton", gm => gm.playBtnClicked ()) },
+		{ "go", ("GoButton", gm => gm.howToPlayBtnClicked ()) },
+		{ "hit", ("HitButton", gm => Find<batScript> ("Player").hitBtnClicked ()) },
+		{ "block", ("BlockButton", gm => Find<batScript> ("Player").plateBtnClicked ()) },
+		{ "pause", ("PauseButton", gm => gm.PauseBtnClicked (true)) },
+		{ "resume", ("ResumeButton", gm => gm.PauseBtnClicked (false)) },
+		{ "sound on", ("SoundOffStart SoundOff", gm => gm.soundBtnClicked (true)) },
+		{ "sound off", ("SoundOnStart SoundOn", gm => gm.soundBtnClicked (false)) },
+		{ "share", ("ShareButton", gm => gm.takeScreenShot ()) },
+		{ "restart", ("RestartButton", gm => gm.RestartLvl ()) },
+		{ "achievements", ("AchievementsButton", gm => gm.achiveMentBtn ()) },
+		{ "leaderboard", ("LeaderboardButton", gm => gm.leaderBoardBtn ()) },
 	};
+
+	// On screen: active, and not faded out.
+	static bool Shown (GameObject g)
+	{
+		Image image = g.GetComponent<Image> ();
+		Text text = g.GetComponent<Text> ();
+		return image ? image.enabled && image.color.a > 0 : !text || text.enabled && text.color.a > 0;
+	}
 
 	// Runs one command; every command but wait, look and quit is followed by one frame.
 	public static void Do (string line)
@@ -105,14 +114,15 @@ public static class Program
 			break;
 		default:
 			string name = line.Trim ();
-			if (name == "play" && Application.loadedLevel == 0)
-				Host.Objects.Select (g => g.GetComponent<startingScript> ()).First (s => s).playBtnClicked ();
-			else if (gm != null && buttons.ContainsKey (name))
-				buttons [name] (gm);
-			else {
+			if (!buttons.ContainsKey (name) || !Host.Objects.Any (g => buttons [name].shown.Split (' ').Contains (g.name) && Shown (g))) {
 				Console.WriteLine ("no such button here: " + name);
 				return;
 			}
+			// The splash screen's one button.
+			if (Application.loadedLevel == 0)
+				Host.Objects.Select (g => g.GetComponent<startingScript> ()).First (s => s).playBtnClicked ();
+			else
+				buttons [name].press (gm);
 			break;
 		}
 		int level = Application.loadedLevel;

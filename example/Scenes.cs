@@ -79,7 +79,9 @@ public static class Scenes
 	{
 		MainCamera ();
 		Add<startingScript> (Obj ("Splash", 0, 0));
-		Label ("Title", Obj ("Canvas", 0, 0).transform, "Tap play");
+		Transform canvas = Obj ("Canvas", 0, 0).transform;
+		Label ("Title", canvas, "Tap play");
+		Picture ("PlayButton", canvas);
 	}
 
 	static void AnalyticsTest ()
@@ -92,9 +94,10 @@ public static class Scenes
 
 	static void Game ()
 	{
-		LayerMask.NameToLayer ("platform");
-		// Targets meet batted balls only: a thrown ball is on Default, a batted one on Ball.
+		// Targets meet batted balls only: a thrown ball is on Default, a batted one on Ball. They
+		// rise from under the ground, through it.
 		Physics2D.IgnoreLayerCollision (0, LayerMask.NameToLayer ("bubble"));
+		Physics2D.IgnoreLayerCollision (LayerMask.NameToLayer ("platform"), LayerMask.NameToLayer ("bubble"));
 		// The world: batsman on the left, thrower on the right, ground top at y -6.
 		GameObject ground = Obj ("Ground", 0, -7.5f, null, "Ground");
 		ground.layer = LayerMask.NameToLayer ("platform");
@@ -173,12 +176,14 @@ public static class Scenes
 		gm.startingUI = Ui ("StartMenu", canvas);
 		Image soundOnStart = Picture ("SoundOnStart", gm.startingUI.transform);
 		Image soundOffStart = Picture ("SoundOffStart", gm.startingUI.transform, false);
+		GameButtons (gm.startingUI.transform, "PlayButton");
 		imp.nxtBallTxt = Label ("NextBallHint", gm.startingUI.transform, "");
 		imp.nxtBallImg = Picture ("NextBallHintImage", gm.startingUI.transform);
 		gm.howToPlayUI = Ui ("HowToPlay", canvas);
 		Label ("HowToPlayText", gm.howToPlayUI.transform, "Hit the ball into the targets; keep it off the stump");
 		imp.nxtBallTxt2 = Label ("NextBallHint2", gm.howToPlayUI.transform, "");
 		imp.nxtBallImg2 = Picture ("NextBallHintImage2", gm.howToPlayUI.transform);
+		Picture ("GoButton", gm.howToPlayUI.transform);
 
 		gm.duringGamePlay = Ui ("GamePlay", canvas);
 		Transform play = gm.duringGamePlay.transform;
@@ -202,6 +207,7 @@ public static class Scenes
 		last.nxtBallTxt2 = Label ("NextBallText2", board, "");
 		last.nxtBallImg2 = Picture ("NextBallImage2", board);
 		last.lineImg = Picture ("Line", board);
+		GameButtons (board, "RestartButton", "ShareButton");
 		last.scrollPanel = Ui ("ScrollPanel", board);
 		UImovingScript scroll = Add<UImovingScript> (last.scrollPanel);
 		scroll.enabled = false;
@@ -236,6 +242,13 @@ public static class Scenes
 		ts.allPrefabGameObj = Enum.GetValues (typeof(typeOfBall)).Cast<typeOfBall> ().Select (Ball).ToArray ();
 		ts.realNameOfBalls = new[] { "Blinker", "Surprise", "Floater", "Rocket", "Magician", "Bouncer", "Twister", "Hopper",
 			"Double Hopper", "Slow Starter", "Fast Starter", "Wave", "Tickler", "Arrow", "Stop-Go", "Bullet", "Spinner" };
+	}
+
+	// Blank placeholder buttons, with the two of the phone's game services.
+	static void GameButtons (Transform parent, params string[] names)
+	{
+		foreach (string name in names.Concat (new[] { "AchievementsButton", "LeaderboardButton" }))
+			Picture (name, parent);
 	}
 
 	static GameObject Target (string name, int level)
@@ -291,6 +304,11 @@ public static class Scenes
 			b.GetComponent<Rigidbody2D> ().gravityScale = 0.3f;
 			h.speedOfFastNFuriousBall = 1000;
 			h.ballWaitingTime = 0.5f;
+			break;
+		case typeOfBall.bouncingBall:
+			// Heavy enough to meet the ground before the batsman, and bounce up off it.
+			b.GetComponent<Rigidbody2D> ().gravityScale = 2;
+			b.GetComponent<CircleCollider2D> ().sharedMaterial = new PhysicsMaterial2D { bounciness = 0.8f };
 			break;
 		case typeOfBall.normalTwistBall:
 			h.speedOfFastNFuriousBall = -1200;

@@ -119,7 +119,7 @@ namespace UnityEngine
 			return components.OfType<T> ().FirstOrDefault (c => c);
 		}
 
-		public bool CompareTag (string tag)
+		internal bool CompareTag (string tag)
 		{
 			return this.tag == tag;
 		}
@@ -144,8 +144,6 @@ namespace UnityEngine
 		public Transform transform { get { return owner.transform; } }
 
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-
-		public string tag { get { return owner.tag; } }
 
 		public bool CompareTag (string tag)
 		{

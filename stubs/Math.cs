@@ -90,7 +90,7 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
+		internal float x, y, z, w;
 
 		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
 
@@ -121,7 +121,7 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
+		internal float x, y, width, height;
 
 		public Rect (float x, float y, float width, float height)
 		{
@@ -140,7 +140,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Rad2Deg = 57.29578f;
-		public const float Deg2Rad = 0.01745329f;
+		internal const float Deg2Rad = 0.01745329f;
 
 		public static float Abs (float f) { return Math.Abs (f); }
 

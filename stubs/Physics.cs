@@ -1,6 +1,7 @@
 // Stand-in for the game engine's 2D physics (UnityEngine): bodies move under gravity and their
-// velocity, overlapping colliders raise the collision and trigger messages, and rays find
-// colliders. There is no collision response: bodies pass through each other.
+// velocity, solid colliders without a body (ground, platform, bat) stop bodies or bounce them,
+// overlapping colliders raise the collision and trigger messages, and rays find colliders. Two
+// bodies pass through each other, with messages only.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,18 +21,25 @@ namespace UnityEngine
 		}
 	}
 
+	public class PhysicsMaterial2D : Object
+	{
+		public float bounciness;
+	}
+
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
+		public PhysicsMaterial2D sharedMaterial;
 
 		internal Vector2 center { get { return transform.position; } }
 
-		// The overlap with another collider: the unit normal from other toward this, and a point.
-		internal bool Overlaps (Collider2D other, out Vector2 normal, out Vector2 point)
+		// The overlap with another collider: the unit normal from other toward this, a point, and
+		// how far this must move along the normal to leave the other.
+		internal bool Overlaps (Collider2D other, out Vector2 normal, out Vector2 point, out float depth)
 		{
 			CircleCollider2D circle = other as CircleCollider2D;
 			if (this is BoxCollider2D && circle != null) {
-				bool hit = circle.Overlaps (this, out normal, out point);
+				bool hit = circle.Overlaps (this, out normal, out point, out depth);
 				normal = -normal;
 				return hit;
 			}
@@ -47,13 +55,21 @@ namespace UnityEngine
 				float ox = mine.x + half.x - Math.Abs (c.x - o.x), oy = mine.y + half.y - Math.Abs (c.y - o.y);
 				normal = ox < oy ? new Vector2 (Math.Sign (c.x - o.x), 0) : new Vector2 (0, Math.Sign (c.y - o.y));
 				point = near;
+				depth = Math.Min (ox, oy);
 				return ox > 0 && oy > 0;
 			}
 			Vector2 d = c - near;
 			float dist = d.magnitude;
 			normal = dist > 1e-5f ? d / dist : new Vector2 (Math.Sign (c.x - o.x), 0);
+			depth = r + otherR - dist;
+			if (dist <= 1e-5f && half.x > 0) {
+				// The centre is inside the other box: out through its nearest face.
+				float ox = half.x - Math.Abs (c.x - o.x), oy = half.y - Math.Abs (c.y - o.y);
+				normal = ox < oy ? new Vector2 (Math.Sign (c.x - o.x), 0) : new Vector2 (0, Math.Sign (c.y - o.y));
+				depth = r + Math.Min (ox, oy);
+			}
 			point = near + normal * otherR;
-			return dist < r + otherR;
+			return depth > 0;
 		}
 
 		// Where a segment from origin along dir first touches this collider, as a share of its length.
@@ -120,7 +136,7 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public float distance;
+		internal float distance;
 
 		public static implicit operator bool (RaycastHit2D hit)
 		{
@@ -130,7 +146,8 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public static readonly Vector2 gravity = new Vector2 (0, -9.81f);
+		internal static readonly Vector2 gravity = new Vector2 (0, -9.81f);
+		const float skin = 0.001f;
 		static HashSet<Tuple<Collider2D, Collider2D>> touching = new HashSet<Tuple<Collider2D, Collider2D>> ();
 		static HashSet<int> ignored = new HashSet<int> ();
 
@@ -165,7 +182,16 @@ namespace UnityEngine
 			ignored.Clear ();
 		}
 
-		// One fixed step: bodies move, then every overlapping pair with a body gets its messages.
+		// Whether two colliders can touch at all: other objects, both on, layers not ignored.
+		static bool Meet (Collider2D a, Collider2D b)
+		{
+			return a.gameObject != b.gameObject && a.live && b.live && !ignored.Contains (1 << a.gameObject.layer | 1 << b.gameObject.layer);
+		}
+
+		// One fixed step: bodies move; a body in a solid collider without a body is put back on its
+		// surface (a skin deep, so that the contact holds) and loses the speed that goes into it, or
+		// bounces with the greater bounciness of the two; then every overlapping pair with a body
+		// gets its messages.
 		internal static void Step (float dt)
 		{
 			foreach (Rigidbody2D body in Host.Live<Rigidbody2D> ()) {
@@ -174,12 +200,23 @@ namespace UnityEngine
 				body.transform.Rotate (new Vector3 (0, 0, body.angularVelocity * dt));
 			}
 			List<Collider2D> all = Colliders ();
+			Vector2 normal, point;
+			float depth;
+			foreach (Collider2D a in all.Where (c => c.rigidbody2D && !c.isTrigger))
+				foreach (Collider2D b in all.Where (c => !c.rigidbody2D && !c.isTrigger && Meet (a, c))) {
+					if (!a.Overlaps (b, out normal, out point, out depth) || depth <= skin)
+						continue;
+					Rigidbody2D body = a.rigidbody2D;
+					body.transform.position = body.transform.position + (Vector3)(normal * (depth - skin));
+					float into = Vector2.Dot (body.velocity, normal), bounce = Math.Max (Bounciness (a), Bounciness (b));
+					if (into < 0)
+						body.velocity = body.velocity - normal * (into * (1 + bounce));
+				}
 			HashSet<Tuple<Collider2D, Collider2D>> now = new HashSet<Tuple<Collider2D, Collider2D>> ();
 			for (int i = 0; i < all.Count; i++) {
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider2D a = all [i], b = all [j];
-					Vector2 normal, point;
-					if (a.gameObject == b.gameObject || (!a.rigidbody2D && !b.rigidbody2D) || !a.live || !b.live || ignored.Contains (1 << a.gameObject.layer | 1 << b.gameObject.layer) || !a.Overlaps (b, out normal, out point))
+					if ((!a.rigidbody2D && !b.rigidbody2D) || !Meet (a, b) || !a.Overlaps (b, out normal, out point, out depth))
 						continue;
 					Tuple<Collider2D, Collider2D> pair = Tuple.Create (a, b);
 					now.Add (pair);
@@ -197,6 +234,11 @@ namespace UnityEngine
 				}
 			}
 			touching = now;
+		}
+
+		static float Bounciness (Collider2D c)
+		{
+			return c.sharedMaterial ? c.sharedMaterial.bounciness : 0f;
 		}
 
 		static Collision2D Hit (Collider2D other, Vector2 normal, Vector2 point)

@@ -14,6 +14,10 @@ public class AdmobAd
 	// Set by a test to have the ad network send no interstitial.
 	public static bool noFill;
 
+	AdmobAd ()
+	{
+	}
+
 	// The plug-in puts its banner up by itself when it starts.
 	public static AdmobAd Instance ()
 	{
@@ -103,6 +107,10 @@ public class FlurryAnalytics
 {
 	internal static FlurryAnalytics instance;
 	Dictionary<string, float> open = new Dictionary<string, float> ();
+
+	FlurryAnalytics ()
+	{
+	}
 
 	public static FlurryAnalytics Instance ()
 	{

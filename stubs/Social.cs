@@ -19,10 +19,10 @@ namespace UnityEngine.SocialPlatforms
 		readonly string service;
 		bool signedIn;
 		// Each board's best score and each achievement's progress, as posted while signed in.
-		public readonly Dictionary<string, long> scores = new Dictionary<string, long> ();
+		internal readonly Dictionary<string, long> scores = new Dictionary<string, long> ();
 		public readonly Dictionary<string, double> progress = new Dictionary<string, double> ();
 
-		public SocialStandIn (string service)
+		internal SocialStandIn (string service)
 		{
 			this.service = service;
 		}
@@ -88,7 +88,7 @@ namespace UnityEngine
 {
 	public static class Social
 	{
-		public static SocialStandIn platform { get; internal set; }
+		internal static SocialStandIn platform { get; set; }
 
 		public static ILocalUser localUser { get { return platform.localUser; } }
 

@@ -53,9 +53,10 @@ public class AroundTests
 		Assert.Equal (1f, Time.timeScale);
 		Play.Do ("play", "go", "wait 2.0", "hit", "wait 0.3", "background");
 		Assert.Equal (0f, Time.timeScale);
-		Play.Do ("pause", "background");
-		Assert.Equal ("3", Play.Gm.timerTxt.text);
-		Play.Do ("wait 0.5", "foreground");
+		// Leaving while counting down keeps the countdown going.
+		Play.Do ("resume", "background", "wait 1.1");
+		Assert.Equal ("2", Play.Gm.timerTxt.text);
+		Play.Do ("foreground");
 		Assert.True (Play.Ball.GetComponent<newBallScript> ().didHitBat);
 		Play.Do ("wait 3.1");
 		Assert.Equal (1f, Time.timeScale);

@@ -52,14 +52,25 @@ static class Play
 
 	public static GameObject Ball { get { return GameObject.FindWithTag ("ball"); } }
 
+	// Runs frames, or the given command each time, until done; fails after ten seconds of them.
+	public static void Until (Func<bool> done, string what, string each = null)
+	{
+		for (int frame = 0; !done (); frame++) {
+			Assert.True (frame < 600, "waited ten seconds for " + what);
+			if (each == null)
+				Host.Frame ();
+			else
+				Program.Do (each);
+		}
+	}
+
 	// Starts a run whose first throw is the given kind, and waits until it is in the air.
 	public static GameObject Throw (typeOfBall kind)
 	{
 		Start ();
 		Thrower.myRandNumb = (int)kind * 2;
 		Do ("play", "go");
-		while (Ball == null)
-			Host.Frame ();
+		Until (() => Ball != null, "a throw");
 		return Ball;
 	}
 }

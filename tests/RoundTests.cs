@@ -14,6 +14,10 @@ public class RoundTests
 		Play.Start ();
 		gameManager gm = Play.Gm;
 		Assert.Equal (0f, gm.scoreText.color.a);
+		Play.Do ("go", "hit");
+		Assert.Contains ("no such button here: go", Play.Printed);
+		Assert.Contains ("no such button here: hit", Play.Printed);
+		Assert.True (gm.startingUI.activeSelf);
 		Play.Do ("play");
 		Assert.False (gm.startingUI.activeSelf);
 		Assert.True (gm.howToPlayUI.activeSelf);
@@ -54,8 +58,8 @@ public class RoundTests
 		Assert.Equal (new[] { "blinkBall", "normal" }, thrown.OrderBy (n => n));
 	}
 
-	// Samples a thrown ball every frame until it leaves play: velocity, visibility and angle.
-	static List<Vector3> Flight (typeOfBall kind, List<bool> shown)
+	// Samples a thrown ball every frame until it leaves play: velocity, visibility, angle, place.
+	static List<Vector3> Flight (typeOfBall kind, List<bool> shown, List<Vector2> at)
 	{
 		GameObject ball = Play.Throw (kind);
 		List<Vector3> samples = new List<Vector3> ();
@@ -63,6 +67,7 @@ public class RoundTests
 			Vector2 v = ball.GetComponent<Rigidbody2D> ().velocity;
 			samples.Add (new Vector3 (v.x, v.y, ball.transform.localEulerAngles.z));
 			shown.Add (ball.GetComponent<SpriteRenderer> ().enabled);
+			at.Add (ball.transform.position);
 			Host.Frame ();
 		}
 		return samples;
@@ -79,10 +84,20 @@ public class RoundTests
 	{
 		foreach (typeOfBall kind in Enum.GetValues (typeof(typeOfBall))) {
 			List<bool> shown = new List<bool> ();
-			List<Vector3> f = Flight (kind, shown);
+			List<Vector2> at = new List<Vector2> ();
+			List<Vector3> f = Flight (kind, shown, at);
 			List<float> vx = f.Select (s => s.x).ToList (), vy = f.Select (s => s.y).ToList ();
 			Assert.True (Play.Gm.showGameOver, kind + " reaches the stump");
+			// The ground's top is at -6 and a ball's radius 0.3: the ground holds every ball up.
+			Assert.True (at.Min (p => p.y) > -5.75f, kind + " stays on the ground");
 			switch (kind) {
+			case typeOfBall.normal:
+				Assert.True (at.Min (p => p.y) < -5.65f, "the first throw comes in low and lands");
+				break;
+			case typeOfBall.bouncingBall:
+				int up = Enumerable.Range (1, vy.Count - 1).First (i => vy [i - 1] < 0 && vy [i] > 0);
+				Assert.True (at [up].x > -9 && at [up].y < -5.65f, "bounces up off the ground before the bat");
+				break;
 			case typeOfBall.blinkBall:
 				Assert.True (Changes (shown.Select (s => s ? 1f : 0f)) >= 4, "blinks");
 				break;
@@ -172,21 +187,24 @@ public class RoundTests
 	[Fact]
 	public void BattedBallIntoATargetScoresAndShowsItsEffects ()
 	{
+		// example/play.txt's two hits: into a level 1 target, then a level 3 one.
 		Play.Start ();
-		Play.Do ("play", "go", "wait 2.0", "hit");
-		while (Play.Gm.score == 0)
-			Host.Frame ();
+		Play.Do ("play", "go", "wait 2.0", "hit", "wait 1.7");
 		Assert.Equal (1, Play.Gm.score);
-		Assert.Equal (1, impScript.instance.totalScore);
 		Assert.Contains ("[audio] crystal", Play.Printed);
+		Play.Do ("hit");
+		Play.Until (() => Play.Gm.score > 1, "a second batted ball in a target");
+		Assert.Equal (4, Play.Gm.score);
+		Assert.Equal (4, impScript.instance.totalScore);
+		Assert.Contains ("[audio] fruit", Play.Printed);
 		GameObject planet = GameObject.FindWithTag ("planetDestoryG");
 		Assert.True (planet.GetComponent<SpriteRenderer> ().enabled);
-		Assert.True (planet.GetComponent<Animator> ().GetBool ("crystal"));
+		Assert.True (planet.GetComponent<Animator> ().GetBool ("fruit"));
 		Play.Do ("wait 0.5");
 		SpriteRenderer img = GameObject.FindWithTag ("scoreG").GetComponent<SpriteRenderer> ();
 		Assert.False (planet.GetComponent<SpriteRenderer> ().enabled);
 		Assert.True (img.enabled);
-		Assert.Equal ("score1", img.sprite.name);
+		Assert.Equal ("score3", img.sprite.name);
 		Play.Do ("wait 0.5");
 		Assert.False (img.enabled);
 	}
@@ -196,8 +214,7 @@ public class RoundTests
 	{
 		Play.Start ();
 		Play.Do ("play", "go");
-		while (GameObject.FindWithTag ("bubble") == null)
-			Play.Do ("hit");
+		Play.Until (() => GameObject.FindWithTag ("bubble") != null, "a target", "hit");
 		GameObject target = GameObject.FindWithTag ("bubble");
 		List<float> vx = new List<float> ();
 		float y = target.transform.position.y;
@@ -250,8 +267,7 @@ public class RoundTests
 		Play.Start (1, RuntimePlatform.Android, "totalScore", 24);
 		Assert.Equal (0, impScript.instance.unlockedBalls);
 		Play.Do ("play", "go", "wait 2.0", "hit");
-		while (Play.Gm.score == 0)
-			Host.Frame ();
+		Play.Until (() => Play.Gm.score > 0, "a batted ball in a target");
 		Assert.Equal (25, impScript.instance.totalScore);
 		Assert.Equal (1, impScript.instance.unlockedBalls);
 		Assert.Contains ("which ball Unlocked Blinker", Play.Printed);
@@ -269,8 +285,7 @@ public class RoundTests
 	{
 		Play.Start (1, RuntimePlatform.Android, "totalScore", 7, "highScore", 3);
 		Play.Do ("play", "go", "wait 2.0", "hit");
-		while (Play.Gm.score == 0)
-			Host.Frame ();
+		Play.Until (() => Play.Gm.score > 0, "a batted ball in a target");
 		Play.Do ("wait 3");
 		gameManager gm = Play.Gm;
 		Assert.True (gm.gameOver.activeSelf);
@@ -307,8 +322,10 @@ public class RoundTests
 	public void RestartBeginsANewRunFromZero ()
 	{
 		Play.Start ();
-		Play.Do ("play", "go", "wait 3.5");
-		Assert.True (Play.Gm.showGameOver);
+		Play.Do ("play", "go", "wait 2.0", "hit", "restart");
+		Assert.Contains ("no such button here: restart", Play.Printed);
+		Play.Until (() => Play.Gm.showGameOver, "game over");
+		Assert.Equal (1, Play.Gm.score);
 		Play.Do ("restart");
 		Assert.False (Play.Gm.gameOver.activeSelf);
 		Assert.True (Play.Gm.duringGamePlay.activeSelf);

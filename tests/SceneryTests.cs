@@ -67,8 +67,7 @@ public class SceneryTests
 
 		GameObject fast = Play.Throw (typeOfBall.fastBall);
 		Assert.True (fast.transform.GetChild (0).GetComponent<Animator> ().GetBool ("burn"));
-		while (!fast.GetComponent<newBallScript> ().didHitBat)
-			Play.Do ("hit");
+		Play.Until (() => fast.GetComponent<newBallScript> ().didHitBat, "the bat to meet the fast ball", "hit");
 		Play.Do ("wait 0.1");
 		Vector2 v = fast.GetComponent<Rigidbody2D> ().velocity;
 		Assert.Equal ((Mathf.Atan2 (v.y, v.x) * Mathf.Rad2Deg + 180) % 360, (fast.transform.localEulerAngles.z + 360) % 360, 0);
@@ -76,15 +75,18 @@ public class SceneryTests
 	}
 
 	[Fact]
-	public void VillainStopsABattedBallDead ()
+	public void VillainStopsABattedBallDeadAndItComesToRestOnTheGround ()
 	{
 		Play.Start ();
 		GameObject.FindWithTag ("bubbleMaker").transform.position = new Vector3 (100, -8, 0);
+		Play.Find ("Platform").SetActive (false);
 		Play.Do ("play", "go", "wait 2.0", "hit");
 		Rigidbody2D ball = Play.Ball.GetComponent<Rigidbody2D> ();
-		while (ball.transform.position.x < 10)
-			Host.Frame ();
+		Play.Until (() => ball.transform.position.x >= 10, "the batted ball at the villain");
 		Assert.Equal (Vector2.zero.ToString (), ball.velocity.ToString ());
+		Play.Until (() => !ball.gameObject.activeSelf, "the ball to come to rest");
+		Assert.InRange (ball.transform.position.y, -5.75f, -5.65f);
+		Assert.Contains ("ball staying on grnd", Play.Printed);
 	}
 
 	[Fact]
@@ -92,8 +94,7 @@ public class SceneryTests
 	{
 		Play.Start ();
 		Play.Do ("play", "go");
-		while (!Play.Gm.gameOver.activeSelf)
-			Host.Frame ();
+		Play.Until (() => Play.Gm.gameOver.activeSelf, "game over");
 		RectTransform panel = Play.Gm.gameOver.GetComponent<lastSceneScript> ().scrollPanel.GetComponent<RectTransform> ();
 		float[] xs = Enumerable.Range (0, 480).Select (i => {
 			Host.Frame ();
