@@ -139,7 +139,7 @@ public static class Program
 		Console.WriteLine ("panels: " + string.Join (", ", shown.Where (g => g.transform.parent != null && g.transform.parent.name == "Canvas").Select (g => g.name)));
 		foreach (GameObject g in shown) {
 			Text text = g.GetComponent<Text> ();
-			if (text && text.enabled && text.color.a > 0 && text.text.Length > 0)
+			if (text && Shown (g) && text.text.Length > 0)
 				Console.WriteLine ("  " + g.name + ": " + text.text);
 			TextMesh mesh = g.GetComponent<TextMesh> ();
 			if (mesh)

@@ -50,6 +50,11 @@ namespace UnityEngine
 			Vector2 mine = this is BoxCollider2D ? ((BoxCollider2D)this).half : Vector2.zero;
 			float r = this is CircleCollider2D ? ((CircleCollider2D)this).worldRadius : 0f;
 			float otherR = circle != null ? circle.worldRadius : 0f;
+			Vector2 d = c - near;
+			float dist = d.magnitude;
+			// A circle whose centre is inside the other box leaves it as a box of its radius would.
+			if (r > 0 && half.x > 0 && dist <= 1e-5f)
+				mine = new Vector2 (r, r);
 			if (mine.x > 0) {
 				// Two boxes: the normal lies along the axis of least overlap.
 				float ox = mine.x + half.x - Math.Abs (c.x - o.x), oy = mine.y + half.y - Math.Abs (c.y - o.y);
@@ -58,16 +63,8 @@ namespace UnityEngine
 				depth = Math.Min (ox, oy);
 				return ox > 0 && oy > 0;
 			}
-			Vector2 d = c - near;
-			float dist = d.magnitude;
 			normal = dist > 1e-5f ? d / dist : new Vector2 (Math.Sign (c.x - o.x), 0);
 			depth = r + otherR - dist;
-			if (dist <= 1e-5f && half.x > 0) {
-				// The centre is inside the other box: out through its nearest face.
-				float ox = half.x - Math.Abs (c.x - o.x), oy = half.y - Math.Abs (c.y - o.y);
-				normal = ox < oy ? new Vector2 (Math.Sign (c.x - o.x), 0) : new Vector2 (0, Math.Sign (c.y - o.y));
-				depth = r + Math.Min (ox, oy);
-			}
 			point = near + normal * otherR;
 			return depth > 0;
 		}
