@@ -223,7 +223,7 @@ public static class Scenes
 		gm.playerGM = batsman;
 		gm.grnd = ground.transform;
 		gm.rocks = rocks.transform;
-		gm.afterRunsUnlockArray = new[] { 25, 50, 100, 150, 200, 300, 400, 500, 650, 800, 1000, 1200, 1500, 1800, 2200, 2600 };
+		gm.afterRunsUnlockArray = new[] { 25, 50, 100, 150, 200, 300, 400, 500, 650, 800, 1000, 1200, 1500, 1800, 2200, 2600, 3000 };
 		gm.allClips = targets.Select (t => new AudioClip (t)).Concat (new[] { new AudioClip ("fifty") }).ToArray ();
 		gm.iosLeaderBoardID = new[] { "total_score", "best_score" };
 		gm.androidLeaderID = new[] { "total_score", "best_score" };

@@ -133,6 +133,8 @@ public class ballHelper : MonoBehaviour {
         if (whtKindOfBall == typeOfBall.blinkBall || whtKindOfBall == typeOfBall.supriseBlinkBall)
         {
             myTime = Time.timeSinceLevelLoad + ballWaitingTime;
+            // A ball put back in the pool while hidden starts its blinking shown again.
+            GetComponent<SpriteRenderer>().enabled = true;
             // The trail is created once per ball and then reused on later enables.
             if (this.trailGm == null)
             {
@@ -410,8 +412,9 @@ public class ballHelper : MonoBehaviour {
         {
             if (hit.collider.CompareTag("Ground"))
             {
-                // Ground contact flips vertical direction so the ball bounces off the platform.
-                _gravity = -_gravity;
+                // Ground contact turns vertical motion upward so the ball bounces off the platform,
+                // once, rather than flipping each frame while the ray still reaches the ground.
+                _gravity = Mathf.Abs(_gravity);
             }
         }
         this.rigidbody2D.velocity = new Vector2(-_speedOfFastNFuriousBall * Time.deltaTime, _gravity * Time.deltaTime);

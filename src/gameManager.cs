@@ -520,6 +520,7 @@ public class gameManager : MonoBehaviour
 								url = string.Empty;
 						}
 						SPShareUtility.ShareMedia ("Space Cricket", "#space #cricket #score " + score, tempTexture);
+						Destroy (tempTexture);
 				}
 		}
 

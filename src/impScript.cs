@@ -96,6 +96,14 @@ public class impScript : MonoBehaviour
 	{
 
 		newThrowerScript nS = GameObject.FindWithTag ("thrower").GetComponent <newThrowerScript> ();
+		// Once every named ball is unlocked, the hints are hidden rather than indexed past the array.
+		if (instance.unlockedBalls > nS.realNameOfBalls.Length - 1) {
+			nxtBallTxt.enabled = false;
+			nxtBallImg.enabled = false;
+			nxtBallTxt2.enabled = false;
+			nxtBallImg2.enabled = false;
+			return;
+		}
 		// The name comes from realNameOfBalls[unlockedBalls] and the sprite from
 		// allPrefabGameObj[unlockedBalls + 1]. This needs unlockedBalls + 2 prefabs.
 		nxtBallTxt.text = "" + nS.realNameOfBalls [instance.unlockedBalls] + " will be unlocked once your career score crosses " + instance.nextBallUnlockAfter + " Runs";

@@ -64,8 +64,8 @@ public class newThrowerScript : MonoBehaviour
 		afterWhichMakeBall = 2.5f;
 		ballSpeedRange = new Vector2 (1200, 1300);
 
-		// Prefab i fills slots i*n to i*n+n-1, where n is numbOfPreCreatedBalls. Index k*2 is
-		// prefab k's first copy only when n is 2.
+		// Prefab i fills slots i*n to i*n+n-1, where n is numbOfPreCreatedBalls, so index k*n is
+		// prefab k's first copy.
 		for (int i = 0; i<allPrefabGameObj.Length; i++) {
 			for (int j = 0; j<numbOfPreCreatedBalls; j++) {
 				GameObject newBallLocal = Instantiate (allPrefabGameObj [i], transform.position, Quaternion.identity) as GameObject;
@@ -101,9 +101,9 @@ public class newThrowerScript : MonoBehaviour
 			
 			}
 		}
-		// Integer Random.Range excludes the top, so the first throw never picks index
-		// unlockedBalls*2. Range(0,0) returns 0.
-		myRandNumb = Random.Range (0, impScript.instance.unlockedBalls)*2;
+		// Integer Random.Range excludes the top, so the first throw never picks the newest ball.
+		// Range(0,0) returns 0.
+		myRandNumb = Random.Range (0, impScript.instance.unlockedBalls)*(int)numbOfPreCreatedBalls;
 		// The first throw comes after half the usual delay, 1.25 s.
 		myTime = Time.timeSinceLevelLoad + afterWhichMakeBall * 0.5f;
 
@@ -124,6 +124,8 @@ public class newThrowerScript : MonoBehaviour
 	void changeImg (Sprite img,Color maColor)
 	{
 		nxtBallImg.sprite = img;
+		// The tint follows the ball; alpha stays with the gameplay UI's fade.
+		nxtBallImg.color = new Color (maColor.r, maColor.g, maColor.b, nxtBallImg.color.a);
 	
 	}
 
@@ -137,7 +139,7 @@ public class newThrowerScript : MonoBehaviour
 			tempBall = allBallsArray [myRandNumb + 1];
 		}
 		tempBall.SetActive (true);
-		myRandNumb = Random.Range (0,impScript.instance.unlockedBalls+1)*2;
+		myRandNumb = Random.Range (0,impScript.instance.unlockedBalls+1)*(int)numbOfPreCreatedBalls;
 		changeImg(allBallsArray[myRandNumb].GetComponent <SpriteRenderer>().sprite, allBallsArray[myRandNumb].GetComponent <SpriteRenderer>().color);
 	}
 

@@ -23,7 +23,7 @@ public class storeScript : MonoBehaviour
 	public static  storeScript Instance(){
 		
 		if(instance==null){
-			instance = new storeScript ();
+			instance = new GameObject ("store").AddComponent<storeScript> ();
 		}
 		return instance;
 	}

@@ -56,6 +56,18 @@ public class RoundTests
 		}
 		Assert.False (Play.Gm.showGameOver);
 		Assert.Equal (new[] { "blinkBall", "normal" }, thrown.OrderBy (n => n));
+		// With the script's own pool of ten copies, each unlocked ball is still picked.
+		Play.Reset (RuntimePlatform.Android, "unlockedBall", 1);
+		Scenes.Register ();
+		Host.Load (1);
+		Play.Thrower.numbOfPreCreatedBalls = 10;
+		Host.Frame ();
+		HashSet<string> next = new HashSet<string> ();
+		for (int i = 0; i < 20; i++) {
+			Play.Thrower.creatingNewBall ();
+			next.Add (Play.Thrower.nxtBallImg.sprite.name);
+		}
+		Assert.Equal (new[] { "blinkBall", "normal" }, next.OrderBy (n => n));
 	}
 
 	// Samples a thrown ball every frame until it leaves play: velocity, visibility, angle, place.
@@ -140,6 +152,20 @@ public class RoundTests
 				break;
 			}
 		}
+		GameObject slow = Play.Throw (typeOfBall.slowFastSlowFast);
+		slow.transform.position = new Vector3 (slow.transform.position.x, -5.65f, 0);
+		List<float> vySign = new List<float> ();
+		for (int i = 0; i < 15; i++) {
+			Host.Frame ();
+			vySign.Add (Math.Sign (slow.GetComponent<Rigidbody2D> ().velocity.y));
+		}
+		Assert.True (Changes (vySign) <= 1, "bounces off the ground once");
+		// Resuming sends the hidden blink ball back to the pool, and the same ball is thrown again.
+		GameObject blink = Play.Throw (typeOfBall.blinkBall);
+		Play.Until (() => !blink.GetComponent<SpriteRenderer> ().enabled, "the blink ball to hide");
+		Play.Do ("pause", "resume");
+		Play.Until (() => blink.activeSelf, "the blink ball thrown again");
+		Assert.True (blink.GetComponent<SpriteRenderer> ().enabled);
 	}
 
 	[Fact]
@@ -354,5 +380,7 @@ public class RoundTests
 		Assert.Single (Host.Objects, g => g.GetComponent<impScript> ());
 		Assert.Equal ("Blinker will be unlocked once your career score crosses 25 Runs", Play.Find ("NextBallHint").GetComponent<UnityEngine.UI.Text> ().text);
 		System.IO.File.Delete (file);
+		Play.Start (1, RuntimePlatform.Android, "unlockedBall", 17);
+		Assert.False (Play.Find ("NextBallHint").GetComponent<UnityEngine.UI.Text> ().enabled);
 	}
 }
