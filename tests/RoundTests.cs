@@ -152,6 +152,7 @@ public class RoundTests
 				break;
 			}
 		}
+		// Set down at the ground in its slow phase, the ball turns upward once and stays so.
 		GameObject slow = Play.Throw (typeOfBall.slowFastSlowFast);
 		slow.transform.position = new Vector3 (slow.transform.position.x, -5.65f, 0);
 		List<float> vySign = new List<float> ();
