@@ -71,15 +71,15 @@ public class newThrowerScript : MonoBehaviour
 				GameObject newBallLocal = Instantiate (allPrefabGameObj [i], transform.position, Quaternion.identity) as GameObject;
 				newBallLocal.name = allPrefabGameObj [i].name + " " + j;
 			
-				newBallScript newBallScript;
+				newBallScript ballScript;
 				if (newBallLocal.GetComponent <newBallScript> ()) {
-					newBallScript = newBallLocal.GetComponent <newBallScript> ();
+					ballScript = newBallLocal.GetComponent <newBallScript> ();
 				} else {
 					// A prefab without newBallScript on its root must carry it on its first child.
-					newBallScript = newBallLocal.transform.GetChild (0).GetComponent <newBallScript> ();
+					ballScript = newBallLocal.transform.GetChild (0).GetComponent <newBallScript> ();
 				}
 			
-				if (newBallScript.isDownLocation) {
+				if (ballScript.isDownLocation) {
 					newBallLocal.transform.position = new Vector3 (newBallLocal.transform.position.x, newBallLocal.transform.position.y - 2f, newBallLocal.transform.position.z);
 
 						if ((allPrefabGameObj [i].name) == "sineWaveBall" || (allPrefabGameObj [i].name) == "magicalBall" || (allPrefabGameObj [i].name) == "bulletBall" || (allPrefabGameObj [i].name) == "sprialBall Real") {
@@ -87,15 +87,15 @@ public class newThrowerScript : MonoBehaviour
 						}
 
 				}
-				newBallScript.name = allPrefabGameObj [i].name;
+				ballScript.name = allPrefabGameObj [i].name;
 			
-				if (newBallScript != null) {
-					newBallScript.ogPosition = newBallLocal.transform.position;
+				if (ballScript != null) {
+					ballScript.ogPosition = newBallLocal.transform.position;
 				}
 			
 				newBallLocal.transform.parent = transform;
 				allBallsArray.Add (newBallLocal);
-				newBallScript.ballNumb = allBallsArray.Count - 1;
+				ballScript.ballNumb = allBallsArray.Count - 1;
 			
 				newBallLocal.SetActive (false);
 			
