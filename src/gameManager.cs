@@ -386,9 +386,9 @@ public class gameManager : MonoBehaviour
 				impScript.instance.passingScore = score;
 
 				GameObject.FindWithTag ("bubbleMaker").GetComponent<bubbleMakerScript> ().startMaking = false;
-				GameObject[] bubbb = GameObject.FindGameObjectsWithTag ("bubble");
-				for (int i=0; i<bubbb.Length; i++) {
-						Destroy (bubbb [i]);
+				GameObject[] allBubbles = GameObject.FindGameObjectsWithTag ("bubble");
+				for (int i=0; i<allBubbles.Length; i++) {
+						Destroy (allBubbles [i]);
 				}
 				tS.stopThrowing = true;
 				// Under 100 plays the sad clip, 100 or more the happy one.
