@@ -39,12 +39,12 @@ public class lastSceneScript : MonoBehaviour
 		// past the array.
 		if (impScript.instance.unlockedBalls > nS.realNameOfBalls.Length - 1) {
 			Debug.Log ("unlocked balls "+impScript.instance.unlockedBalls+" lenght "+(nS.allPrefabGameObj.Length-1));
-			nxtBallImg.GetComponent <Image> ().enabled = false;
-			nxtBallTxt.GetComponent <Text> ().enabled = false;
+			nxtBallImg.enabled = false;
+			nxtBallTxt.enabled = false;
 
-			nxtBallImg2.GetComponent <Image> ().enabled = false;
-			nxtBallTxt2.GetComponent <Text> ().enabled = false;
-			lineImg.GetComponent <Image> ().enabled = false;
+			nxtBallImg2.enabled = false;
+			nxtBallTxt2.enabled = false;
+			lineImg.enabled = false;
 			return;
 		}
 		nxtBallTxt.text = "" + nS.realNameOfBalls [impScript.instance.unlockedBalls] + " will be unlocked once your career score crosses " + impScript.instance.nextBallUnlockAfter + " Runs";
