@@ -109,7 +109,7 @@ public class newBallScript : MonoBehaviour
 		
 
 		rigidbody2D.velocity = Vector2.zero;
-		rigidbody2D.angularVelocity = 00f;
+		rigidbody2D.angularVelocity = 0f;
 		transform.position = ogPosition;
 		shadowGM.position = new Vector2 (transform.position.x, shadowGM.position.y);
 		shadowGM.GetComponent <SpriteRenderer> ().enabled = true;
@@ -134,7 +134,7 @@ public class newBallScript : MonoBehaviour
 	void OnDisable ()
 	{
 		rigidbody2D.velocity = Vector2.zero;
-		rigidbody2D.angularVelocity = 00f;
+		rigidbody2D.angularVelocity = 0f;
 		transform.localEulerAngles = Vector3.zero;
 		// While inactive, the shadow is parked under the thrower.
 		shadowGM.position = new Vector2 (throwerGM.position.x, shadowGM.position.y);
@@ -224,7 +224,7 @@ public class newBallScript : MonoBehaviour
 			newDir = new Vector2 (Mathf.Abs(newDir.x), Mathf.Abs (newDir.y));
             // This equals |60 - |vx||. For example, an incoming |vx| of 20 gives 40.
             float newSpeed = Mathf.Abs((60f-Mathf.Abs(oldVelo.x))*0.5f)*2f;
-            rigidbody2D.velocity = Vector2.zero; rigidbody2D.angularVelocity = 00f;
+            rigidbody2D.velocity = Vector2.zero; rigidbody2D.angularVelocity = 0f;
             Debug.DrawLine(other.contacts[0].point, newDir);
             // gravityScale was just set to 1, so it leaves the force unchanged.
             rigidbody2D.AddForce(newDir * newSpeed * bS.batSpeed*rigidbody2D.mass*rigidbody2D.gravityScale);

@@ -19,7 +19,7 @@ public class villianScript : MonoBehaviour {
 		if (other.CompareTag ("ball")) {
 			// Any ball entering this trigger loses all linear and angular velocity.
 			other.rigidbody2D.velocity = Vector2.zero;
-			other.rigidbody2D.angularVelocity = 00f;
+			other.rigidbody2D.angularVelocity = 0f;
 		}
 	}
 }
