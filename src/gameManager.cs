@@ -515,10 +515,6 @@ public class gameManager : MonoBehaviour
 						for (int i=0; i<playerGM.transform.childCount; i++) {
 								playerGM.transform.GetChild (i).gameObject.SetActive (true);
 						}
-						string url = "https://spacegame.example/get";
-						if (Application.platform == RuntimePlatform.IPhonePlayer) {
-								url = string.Empty;
-						}
 						SPShareUtility.ShareMedia ("Space Cricket", "#space #cricket #score " + score, tempTexture);
 						Destroy (tempTexture);
 				}

@@ -214,10 +214,6 @@ public class newBallScript : MonoBehaviour
 			if (GetComponent<fastBallExtraScript> ()) {
 				GetComponent<fastBallExtraScript> ().canSee = true;
 			}
-			Vector2 ballSpeed = new Vector2 (Mathf.Abs (rigidbody2D.velocity.x), rigidbody2D.velocity.y);
-			if (ballSpeed.x < 1.5f) {
-				ballSpeed = new Vector2 (2, ballSpeed.y);
-			}
             Vector2 newDir = Vector3.Reflect(oldVelo, other.contacts[0].normal);
 			// Both components are made positive, so the return always heads right and up whatever
 			// the contact normal.
